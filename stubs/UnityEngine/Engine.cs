@@ -101,25 +101,23 @@ namespace UnityEngine
     // Saved values in a tab-separated file, at the path that PLAYERPREFS_FILE names (playerprefs.txt by default).
     public static class PlayerPrefs
     {
-        static string path;
-        static Dictionary<string, object> values;
+        static string Path() { return Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "playerprefs.txt"; }
 
+        // Read anew each time, so that what a restart of the program finds is what the file holds.
         static Dictionary<string, object> Values()
         {
-            var file = Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "playerprefs.txt";
-            if (file == path) return values;
-            path = file;
-            values = new Dictionary<string, object>();
-            if (File.Exists(file))
-                foreach (var f in File.ReadAllLines(file).Select(l => l.Split('\t')).Where(f => f.Length == 3))
-                    values[f[0]] = f[1] == "i" ? int.Parse(f[2], CultureInfo.InvariantCulture) : float.Parse(f[2], CultureInfo.InvariantCulture);
+            var values = new Dictionary<string, object>();
+            if (File.Exists(Path()))
+                foreach (var f in File.ReadAllLines(Path()).Select(l => l.Split('\t')).Where(f => f.Length == 3))
+                    values[f[0]] = f[1] == "i" ? int.Parse(f[2], CultureInfo.InvariantCulture) : (object)float.Parse(f[2], CultureInfo.InvariantCulture);
             return values;
         }
 
         static void Set(string key, object value)
         {
-            Values()[key] = value;
-            File.WriteAllLines(path, values.Select(v => v.Key + "\t" + (v.Value is int ? "i" : "f") + "\t" + Convert.ToString(v.Value, CultureInfo.InvariantCulture)));
+            var values = Values();
+            values[key] = value;
+            File.WriteAllLines(Path(), values.Select(v => v.Key + "\t" + (v.Value is int ? "i" : "f") + "\t" + Convert.ToString(v.Value, CultureInfo.InvariantCulture)));
         }
 
         public static int GetInt(string key) { return Values().TryGetValue(key, out var v) && v is int i ? i : 0; }
