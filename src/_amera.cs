@@ -21,6 +21,7 @@ public class сamera : MonoBehaviour
 	public Animation persanim;
 	public AnimationClip tupe2anim;
 	public bool drop ;
+	public bool resetting;
 	
 	public virtual void Start (){
 		// With drop set, the first timer is not started here.
@@ -46,7 +47,7 @@ public class сamera : MonoBehaviour
 			saverot = speed;
 			RotAmim.Stop();
 			speed =saverot;
-			StartCoroutine(RESETROT());
+			if(resetting == false) StartCoroutine(RESETROT());
 			if(time == a){
 				time = false;
 				StartCoroutine(TIME());
@@ -61,6 +62,7 @@ public class сamera : MonoBehaviour
 	
 	public virtual IEnumerator RESETROT () 
 	{
+		resetting = true;
 		// Adds 0.1 degrees per frame until 360 or until make turns true. From 0 that takes 3600
 		// frames, about a minute at 60 fps.
 		while ( speed < 360  && make == false){
@@ -69,6 +71,7 @@ public class сamera : MonoBehaviour
 		}
 		 speed = 0;
          make = true;
+		 resetting = false;
 	 }
 	
 	 public virtual IEnumerator TIME () 

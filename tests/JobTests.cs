@@ -230,7 +230,11 @@ public class JobTests
         var cam = game.cameraeffects;
         Run("send STARTPRESSED", "wait 11");
         Assert.True(!cam.make || cam.persanim.clip == cam.tupe2anim);
-        Run("hit thorn", "wait 3");
+        Run("hit thorn");
+        float speed = cam.speed;
+        Run("wait 1");
+        Assert.Equal(speed + 6, cam.speed, 1);
+        Run("wait 60");
         Assert.True(cam.make);
         Assert.Equal(0, cam.transform.eulerAngles.z);
     }
