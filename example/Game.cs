@@ -15,7 +15,7 @@ public class Game
         + " | tap | touch X Y | drag X Y | release | hit thorn | hit coin | reset | quit";
     public menu_int menu;
     public GameObject player, nullobj, steering, tapzone, cocoon, boulder;
-    public сamera cameraeffects;
+    public camera cameraeffects;
     public text_in_game hints;
     public UIColor uicolor;
     public UIColorImage uicolorimage;
@@ -181,7 +181,7 @@ public class Game
         var cam = Obj("Main Camera", 0, 0, -10);
         cam.tag = "MainCamera";
         cam.AddComponent<Camera>();
-        cameraeffects = cam.AddComponent<сamera>();
+        cameraeffects = cam.AddComponent<camera>();
         cameraeffects.frequency1 = 5;
         cameraeffects.frequency2 = 10;
         cameraeffects.RotAmim = Anim(cam, "RotAmim", 2);

@@ -1,7 +1,7 @@
 /*
  * Runs the game's menu flow: start, pause and resume with gradual time-scale changes, game over,
  * quit to menu and restart, with totals kept in PlayerPrefs. The static menbol is true while the
- * menu is up, and Tap, text_in_game and сamera act only when it is false. The static ggg marks a
+ * menu is up, and Tap, text_in_game and camera act only when it is false. The static ggg marks a
  * player who already has a record. Game over, restart and quit each send RETURNPOSITION to every
  * object tagged ThornParent or Coins. Restart and quit also move NULLobj to x=0 and zero every
  * SpawnCactus spawndist. BONUS and RESTART add Ball.Coinsamount to the saved Coins and zero it,

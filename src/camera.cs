@@ -8,7 +8,7 @@ using UnityEngine;
 using System.Collections;
 
 [System.Serializable]
-public class сamera : MonoBehaviour
+public class camera : MonoBehaviour
 {
 	public float frequency1;
 	public float frequency2;
