@@ -40,22 +40,18 @@ public GameObject camerobj;
 		if (destr == false){
 			if(targ.active == false){
 			// Writing x and y separately copies only those axes, so the player keeps its own z.
-			float x = transform.position.x;
 			Vector3 v3 = player.transform.position;
-			v3.x = x;
+			v3.x = transform.position.x;
 			player.transform.position = v3;
-			float y = transform.position.y;
 			Vector3 v4 = player.transform.position;
-			v4.y = y;
+			v4.y = transform.position.y;
 			player.transform.position = v4;
 	} else {
-		float x1 = targ.transform.position.x;
 			Vector3 v3 = player.transform.position;
-			v3.x = x1;
+			v3.x = targ.transform.position.x;
 			player.transform.position = v3;
-			float y1 = targ.transform.position.y;
 			Vector3 v4 = player.transform.position;
-			v4.y = y1;
+			v4.y = targ.transform.position.y;
 			player.transform.position = v4;
 	}
 }

@@ -11,8 +11,7 @@ public bool RESETDATA;
 
     public virtual void  Update ()
 	{
-		bool a = true;
-		if(RESETDATA == a)
+		if(RESETDATA == true)
 		{
 			// Cleared first, so the reset runs in a single frame only.
 			RESETDATA = false;

@@ -30,25 +30,24 @@ public class camera : MonoBehaviour
 	
 	public virtual void Update(){
 		
-		bool a = true;
-		if(tupe == 2 && time == a && menu_int.menbol == false ){
+		if(tupe == 2 && time == true && menu_int.menbol == false ){
 			time = false;
 		StartCoroutine(TIME());
 		persanim.clip = tupe2anim;
 		persanim.Play();
 		} 
 		else{
-		if(RotAmim.isPlaying == false && tupe == 1 && time == a && menu_int.menbol == false){
+		if(RotAmim.isPlaying == false && tupe == 1 && time == true && menu_int.menbol == false){
 				make = false;
 				time = false;
 			StartCoroutine(TIME());
 			RotAmim.Play();
-		}else if(menu_int.menbol == a){
+		}else if(menu_int.menbol == true){
 			saverot = speed;
 			RotAmim.Stop();
 			speed =saverot;
 			if(resetting == false) StartCoroutine(RESETROT());
-			if(time == a){
+			if(time == true){
 				time = false;
 				StartCoroutine(TIME());
 			}

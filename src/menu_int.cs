@@ -65,7 +65,6 @@ public virtual void  Awake (){
 }
 //Press to START BUTTON
 	 public virtual IEnumerator STARTPRESSED(){
-		 bool a = true;
 		menbol = false;
 	starttextobj.enabled = false;
 	//ANIMATION START
@@ -81,7 +80,7 @@ public virtual void  Awake (){
 	//BALL MOVMENT START
 	Ball.SpeedUp = true;
 	Player.SendMessage("SPEEDUP");
-	if(ggg == a)
+	if(ggg == true)
 	{
 		yield return new WaitForSeconds (3);
 		Player.SendMessage("LIGHTUP");
@@ -113,8 +112,7 @@ public virtual void  Awake (){
 		{
 		ua.BroadcastMessage("RETURNPOSITION");		
 		}
-		GameObject[] CoinsArray;
-		CoinsArray = GameObject.FindGameObjectsWithTag("Coins");
+		GameObject[] CoinsArray = GameObject.FindGameObjectsWithTag("Coins");
 		foreach (GameObject ub in CoinsArray)
 		{
 		ub.BroadcastMessage("RETURNPOSITION");		
@@ -166,8 +164,7 @@ public virtual void  Awake (){
 		{
 		ua.BroadcastMessage("RETURNPOSITION");		
 		}
-		GameObject[] CoinsArray;
-		CoinsArray = GameObject.FindGameObjectsWithTag("Coins");
+		GameObject[] CoinsArray = GameObject.FindGameObjectsWithTag("Coins");
 		foreach (GameObject ub in CoinsArray)
 		{
 		ub.BroadcastMessage("RETURNPOSITION");		
@@ -224,8 +221,7 @@ public virtual void  Awake (){
 		{
 		ua.BroadcastMessage("RETURNPOSITION");		
 		}
-		GameObject[] CoinsArray;
-		CoinsArray = GameObject.FindGameObjectsWithTag("Coins");
+		GameObject[] CoinsArray = GameObject.FindGameObjectsWithTag("Coins");
 		foreach (GameObject ub in CoinsArray)
 		{
 		ub.BroadcastMessage("RETURNPOSITION");		
@@ -258,9 +254,8 @@ public virtual void  Awake (){
 		float retdis = NULL_POSITION.Distanse/11;
 		 while(NULLobj.transform.position.x < 0)
 		{
-			float x = NULLobj.transform.position.x + retdis;
 			Vector3 v3 = NULLobj.transform.position;
-			v3.x = x;
+			v3.x += retdis;
 			NULLobj.transform.position = v3;
 			yield return new WaitForSeconds(0.1f);
 		}
@@ -275,9 +270,8 @@ public virtual void  Awake (){
 	public virtual IEnumerator BACKALF(){
 		// Raises alpha by 0.01 per step, so from 0 it reaches 0.6 in about 60 steps.
 		while(backdeadui.color.a < 0.6f && menbol == true){
-			float a = backdeadui.color.a + 0.01f;
 			Color color = backdeadui.color;
-			color.a = a;
+			color.a += 0.01f;
 			backdeadui.color = color;
 			yield return new WaitForSeconds(0.0083f);
 		}
@@ -286,11 +280,10 @@ public virtual void  Awake (){
 	
 	//// TIMESCALE
 	public virtual IEnumerator TIMESCALEUP(){
-		bool a = true;
 		// Adds 0.1 every 0.01 seconds of scaled time. At a low scale each wait lasts longer in
 		// real time, so the first steps are the slowest. From 0.000001, ten steps end at or just
 		// above 1.
-		while(Time.timeScale < 1 && pause == a)
+		while(Time.timeScale < 1 && pause == true)
 		{
 			Time.timeScale += 0.1f;
 			yield return new WaitForSeconds(0.01f);
@@ -316,13 +309,12 @@ public virtual void  Awake (){
 		// Plays the death clip and shows either the record label or the number panel, depending on
 		// NULL_POSITION.Record. It then shows and saves the run's coins and clears Record for the
 		// next run.
-		bool a = true;
 		//// ANIM START 
 		interfaceobj.clip = InterfaceDEAD_in;
 		interfaceobj.Play();
 		//// ANIM START
 		/// RECORD TEXT
-		if((NULLobj.GetComponent(typeof(NULL_POSITION)) as NULL_POSITION).Record == a )
+		if((NULLobj.GetComponent(typeof(NULL_POSITION)) as NULL_POSITION).Record == true)
 		{
 			record_ui_text.SetActive(true);
 			record_ui_int.SetActive(false);

@@ -13,13 +13,11 @@ public bool oneclick;
 	 public virtual void OnMouseDown () {
 	 if(oneclick == false){oneclick = true;
 	 Vector2 pos2 = Camera.main.ScreenToWorldPoint( new Vector2(Input.mousePosition.x, Input.mousePosition.y));
-	 float x = pos2.x;
 	Vector3 v3 = jost.transform.position;
-	v3.x = x;
+	v3.x = pos2.x;
 	jost.transform.position = v3;
-	float y = pos2.y;
 	Vector3 v4 = jost.transform.position;
-	v4.y = y;
+	v4.y = pos2.y;
 	jost.transform.position = v4;
 	 // Scroll gets the same point jost was moved to.
 	 Scroll.offset = pos2;
