@@ -85,7 +85,7 @@ public class Game
     // The contact that the physics would report when the player touches the first object with the tag.
     void Hit(string tag)
     {
-        var collider = GameObject.FindGameObjectsWithTag(tag).FirstOrDefault()?.GetComponent(typeof(Collider2D)) as Collider2D;
+        var collider = GameObject.FindGameObjectsWithTag(tag).FirstOrDefault()?.GetComponent<Collider2D>();
         if (collider != null && collider.enabled) player.SendMessage("OnTriggerEnter2D", collider);
     }
 

@@ -25,7 +25,7 @@ int speedloop;
 	}
 	
 	public virtual void LIGHTUP(){
-		(GetComponent(typeof(Light)) as Light).enabled = true;
+		GetComponent<Light>().enabled = true;
 	}
 	
 	public virtual void OnTriggerEnter2D(Collider2D other){

@@ -7,6 +7,6 @@ using UnityEngine;
 public class DeadStartUI : MonoBehaviour  {
 
 	public virtual void DEADSTARTUI(){
-		(GetComponent(typeof(Animation)) as Animation).Play();
+		GetComponent<Animation>().Play();
 	}
 }

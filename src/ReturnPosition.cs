@@ -14,6 +14,6 @@ public Vector3 startposition;
 	
 	public virtual void RETURNPOSITION(){
 		transform.position = startposition;
-		(GetComponent(typeof(Collider2D)) as Collider2D).enabled = true;
+		GetComponent<Collider2D>().enabled = true;
 	}
 }

@@ -149,7 +149,7 @@ public virtual void  Awake (){
 	NULLobj.transform.position = v3;
 	foreach (GameObject ub in SpawnArray)
 		{
-		(ub.GetComponent(typeof(SpawnCactus)) as SpawnCactus).spawndist = 0;	
+		ub.GetComponent<SpawnCactus>().spawndist = 0;	
 		}	
 		NULL_POSITION.big = 800;
 		Ball.SpeedUp = false;
@@ -233,7 +233,7 @@ public virtual void  Awake (){
 		NULLobj.transform.position = v3;
 		foreach (GameObject ub in SpawnArray)
 		{
-		(ub.GetComponent(typeof(SpawnCactus)) as SpawnCactus).spawndist = 0;	
+		ub.GetComponent<SpawnCactus>().spawndist = 0;	
 		}
 		
 		interfaceobj.clip = InterfaceAnim_out;
@@ -314,7 +314,7 @@ public virtual void  Awake (){
 		interfaceobj.Play();
 		//// ANIM START
 		/// RECORD TEXT
-		if((NULLobj.GetComponent(typeof(NULL_POSITION)) as NULL_POSITION).Record == true)
+		if(NULLobj.GetComponent<NULL_POSITION>().Record == true)
 		{
 			record_ui_text.SetActive(true);
 			record_ui_int.SetActive(false);
@@ -324,7 +324,7 @@ public virtual void  Awake (){
 		Coinstext.text = Ball.Coinsamount + "";
 		PlayerPrefs.SetInt ("Coins" , Ball.Coinsamount + PlayerPrefs.GetInt("Coins"));
 		Ball.Coinsamount = 0;
-		(NULLobj.GetComponent(typeof(NULL_POSITION)) as NULL_POSITION).Record = false;
+		NULLobj.GetComponent<NULL_POSITION>().Record = false;
 	}
 	//// CONTROL ALL START IN GAME
 	

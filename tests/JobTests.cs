@@ -15,8 +15,8 @@ public class JobTests
     menu_int Menu => game.menu;
     Vector3 Player => game.player.transform.position;
     float X => game.nullobj.transform.position.x;
-    bool Record => (game.nullobj.GetComponent(typeof(NULL_POSITION)) as NULL_POSITION).Record;
-    Tap Tap => game.tapzone.GetComponent(typeof(Tap)) as Tap;
+    bool Record => game.nullobj.GetComponent<NULL_POSITION>().Record;
+    Tap Tap => game.tapzone.GetComponent<Tap>();
 
     public JobTests()
     {
@@ -97,7 +97,7 @@ public class JobTests
         Assert.Equal(NULL_POSITION.Distanse, PlayerPrefs.GetFloat("Alldistanse"));
         Assert.Equal("Последний: рекорд", Menu.Lasttextobj.text);
         Assert.InRange(game.boulder.transform.position.x, 9.9, 10);
-        Assert.True((Menu.backuideadobj.GetComponent(typeof(Animation)) as Animation).isPlaying);
+        Assert.True(Menu.backuideadobj.GetComponent<Animation>().isPlaying);
         Assert.Contains("coins=1", Run("hit coin", "wait 1"));
         Assert.InRange(Menu.backdeadui.color.a, 0.59, 0.61);
     }
@@ -121,7 +121,7 @@ public class JobTests
     [Fact]
     public void RestartPutsTheRunBackToItsStartWithOneSpeedLoop()
     {
-        var spawners = Menu.SpawnArray.Select(s => s.GetComponent(typeof(SpawnCactus)) as SpawnCactus).ToArray();
+        var spawners = Menu.SpawnArray.Select(s => s.GetComponent<SpawnCactus>()).ToArray();
         Run("send STARTPRESSED", "wait 5", "hit coin");
         Assert.Contains("coins=0 saved=1", Run("send RESTART"));
         Assert.InRange(X, -0.1, 0);
@@ -189,7 +189,7 @@ public class JobTests
             Assert.Equal((12, 1), (c.transform.position.x, c.transform.position.z));
             Assert.InRange(c.transform.position.y, -2, 2);
         });
-        Assert.InRange((Menu.SpawnArray[0].GetComponent(typeof(SpawnCactus)) as SpawnCactus).spawndist, -NULL_POSITION.Distanse, -10);
+        Assert.InRange(Menu.SpawnArray[0].GetComponent<SpawnCactus>().spawndist, -NULL_POSITION.Distanse, -10);
     }
 
     [Fact]
@@ -217,7 +217,7 @@ public class JobTests
         Run("tap", "wait 0.5");
         var cocoon = game.cocoon.transform.position;
         Assert.Equal((cocoon.x, cocoon.y, 0f), (Player.x, Player.y, Player.z));
-        (game.cocoon.GetComponent(typeof(Drop)) as Drop).targ.SetActive(true);
+        game.cocoon.GetComponent<Drop>().targ.SetActive(true);
         Run("wait 0.1");
         Assert.Equal(3, Player.y);
         Start(1);
@@ -268,7 +268,7 @@ public class JobTests
     public void SteeringMovesThePlayerWithTheFingerUntilRelease()
     {
         Start(1);
-        var jost = (game.steering.GetComponent(typeof(nullscroll)) as nullscroll).jost.transform;
+        var jost = game.steering.GetComponent<nullscroll>().jost.transform;
         var start = Player;
         Run("touch 400 240", "drag 448 264", "touch 448 264");
         Assert.Equal(0, jost.position.x);

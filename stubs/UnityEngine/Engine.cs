@@ -87,7 +87,7 @@ namespace UnityEngine
 
         public static Camera main
         {
-            get { return GameObject.FindGameObjectsWithTag("MainCamera").Select(g => g.GetComponent(typeof(Camera)) as Camera).FirstOrDefault(c => c != null); }
+            get { return GameObject.FindGameObjectsWithTag("MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null); }
         }
 
         public Vector3 ScreenToWorldPoint(Vector3 p)

@@ -58,7 +58,7 @@ namespace UnityEngine
             return c;
         }
 
-        public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
+        public T GetComponent<T>() where T : Component { return components.OfType<T>().FirstOrDefault(); }
 
         // Calls the named method on a script, as a coroutine when it returns IEnumerator; false when it has none.
         internal static bool Invoke(MonoBehaviour b, string method, object value)
@@ -97,7 +97,7 @@ namespace UnityEngine
         public GameObject gameObject;
         public Transform transform { get { return gameObject.transform; } }
         public string tag { get { return gameObject.tag; } }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
+        public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
     }
 
     public class Transform : Component
