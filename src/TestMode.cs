@@ -1,5 +1,5 @@
 /*
- * When RESETDATA is ticked, writes default values to all saved progress keys, clears menu_int.ggg
+ * When RESETDATA is ticked, writes default values to all saved progress keys, clears menu_int.hasrecord
  * and reloads the Game1 scene.
  */
 using UnityEngine;
@@ -31,7 +31,7 @@ public bool RESETDATA;
 				PlayerPrefs.SetInt("sound", 1);
 				PlayerPrefs.SetInt( "COUNTOPEN" , 0 );
 				PlayerPrefs.SetFloat( "Alldistanse" , 0 );
-				menu_int.ggg = false;
+				menu_int.hasrecord = false;
 				Application.LoadLevel("Game1");
 		
 		

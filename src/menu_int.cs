@@ -1,7 +1,7 @@
 /*
  * Runs the game's menu flow: start, pause and resume with gradual time-scale changes, game over,
  * quit to menu and restart, with totals kept in PlayerPrefs. The static menbol is true while the
- * menu is up, and Tap, text_in_game and camera act only when it is false. The static ggg marks a
+ * menu is up, and Tap, text_in_game and camera act only when it is false. The static hasrecord marks a
  * player who already has a record. Game over, restart and quit each send RETURNPOSITION to every
  * object tagged ThornParent or Coins. Restart and quit also move NULLobj to x=0 and zero every
  * SpawnCactus spawndist. BONUS and RESTART add Ball.Coinsamount to the saved Coins and zero it,
@@ -43,7 +43,7 @@ public GameObject []SpawnArray;
 public GameObject realytext;
 public GameObject menutext;
 public Light lightobj;
-static public bool ggg;
+static public bool hasrecord;
 public GameObject GooglePlayAssessment;
 
 public virtual void  Awake (){
@@ -53,8 +53,8 @@ public virtual void  Awake (){
 	//RECORD
 	if (PlayerPrefs.GetInt("startsimple") == 1) {
 		// startsimple becomes 1 after the first game over. From then on Awake shows the saved best
-		// and sets ggg, which makes STARTPRESSED send LIGHTUP.
-		ggg = true;
+		// and sets hasrecord, which makes STARTPRESSED send LIGHTUP.
+		hasrecord = true;
 	recordtextobj.text = "Рекорд: "+PlayerPrefs.GetFloat("distanse");
 		RECORD.firstrec = false;}	
 	//RECORD
@@ -80,7 +80,7 @@ public virtual void  Awake (){
 	//BALL MOVMENT START
 	Ball.SpeedUp = true;
 	Player.SendMessage("SPEEDUP");
-	if(ggg == true)
+	if(hasrecord == true)
 	{
 		yield return new WaitForSeconds (3);
 		Player.SendMessage("LIGHTUP");

@@ -29,7 +29,7 @@ public class JobTests
     {
         if (firstGame == 1) PlayerPrefs.SetInt("FirstGame", 1);
         Time.timeScale = 1;
-        Ball.SpeedUp = Scroll.mousedown = menu_int.ggg = false;
+        Ball.SpeedUp = Scroll.mousedown = menu_int.hasrecord = false;
         Ball.Constant_speed = 3;
         Ball.Coinsamount = 0;
         game = new Game();
@@ -49,7 +49,7 @@ public class JobTests
         Run("send STARTPRESSED", "wait 2", "hit thorn");
         Start();
         Assert.Equal("Рекорд: " + PlayerPrefs.GetFloat("distanse"), Menu.recordtextobj.text);
-        Assert.True(menu_int.ggg);
+        Assert.True(menu_int.hasrecord);
         Run("send STARTPRESSED", "wait 3.1");
         Assert.Same(Menu.InterfaceAnim_in, Menu.interfaceobj.clip);
         Assert.True(Menu.lightobj.enabled);
@@ -284,7 +284,7 @@ public class JobTests
         PlayerPrefs.SetFloat("distanse", 50);
         Start(1);
         Assert.StartsWith("Game1 ", Run("reset"));
-        Assert.False(menu_int.ggg);
+        Assert.False(menu_int.hasrecord);
         Assert.Equal(new[] { 0, 0, 0, 0, 0, 1, 1, 1 },
             new[] { "startsimple", "FirstGame", "Coins", "COUNTOPEN", "mus1set", "mus3buy", "mus3set", "sound" }.Select(PlayerPrefs.GetInt));
         Assert.Equal(0, PlayerPrefs.GetFloat("distanse"));
