@@ -1,5 +1,5 @@
-// One test a job of ../shared/jobs.md, through the scenes and commands of example/, then the
-// branches those jobs rest on. Each test starts from empty saved preferences.
+// One test for each feature of the game, through the scenes and commands of example/, then the
+// branches those features rest on. Each test starts from empty saved preferences.
 using System;
 using System.IO;
 using System.Linq;
@@ -8,7 +8,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
     readonly string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
     Game game;
@@ -18,7 +18,7 @@ public class JobTests
     bool Record => game.nullobj.GetComponent<NULL_POSITION>().Record;
     Tap Tap => game.tapzone.GetComponent<Tap>();
 
-    public JobTests()
+    public GameTests()
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
         Start();
