@@ -31,11 +31,9 @@ public bool work;
 		timeout = false;
 			// The float Random.Range includes both ends, so timemin 5 and timemax 10 give a delay
 			// of 5 to 11 seconds.
-			float time = Random.Range(timemin, timemax+1);
-			yield return new WaitForSeconds(time);
+			yield return new WaitForSeconds(Random.Range(timemin, timemax+1));
 			// The integer Random.Range excludes TEXT.Length, so the index is in range.
-			int ran = Random.Range(0,TEXT.Length);
-			textobj.text = TEXT[ran];
+			textobj.text = TEXT[Random.Range(0,TEXT.Length)];
 			anim.Play();
 		yield return new WaitForSeconds(8);
 			timeout = true;	
