@@ -103,20 +103,24 @@ namespace UnityEngine
     {
         static string Path() { return Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "playerprefs.txt"; }
 
-        // Read anew each time, so that what a restart of the program finds is what the file holds.
+        static string loaded;
+        static Dictionary<string, object> values;
+
+        // Read once for each path; Set writes the file through, so a restart of the program finds what was set.
         static Dictionary<string, object> Values()
         {
-            var values = new Dictionary<string, object>();
-            if (File.Exists(Path()))
-                foreach (var f in File.ReadAllLines(Path()).Select(l => l.Split('\t')).Where(f => f.Length == 3))
+            if (loaded == Path()) return values;
+            loaded = Path();
+            values = new Dictionary<string, object>();
+            if (File.Exists(loaded))
+                foreach (var f in File.ReadAllLines(loaded).Select(l => l.Split('\t')).Where(f => f.Length == 3))
                     values[f[0]] = f[1] == "i" ? int.Parse(f[2], CultureInfo.InvariantCulture) : (object)float.Parse(f[2], CultureInfo.InvariantCulture);
             return values;
         }
 
         static void Set(string key, object value)
         {
-            var values = Values();
-            values[key] = value;
+            Values()[key] = value;
             File.WriteAllLines(Path(), values.Select(v => v.Key + "\t" + (v.Value is int ? "i" : "f") + "\t" + Convert.ToString(v.Value, CultureInfo.InvariantCulture)));
         }
 
